@@ -8,6 +8,7 @@ public static class Scenes
     {
         Engine.scenes["MenuScene"] = MenuScene;
         Engine.scenes["MainGame"] = MainGame;
+        Engine.scenes["Prototype"] = Prototype;
     }
 
     static GameObject Make(string name, float x, float y, string tag = "Untagged")
@@ -96,5 +97,47 @@ public static class Scenes
         movement.clips = new[] { new AudioClip { name = kind + "Cry1" }, new AudioClip { name = kind + "Cry2" } };
         movement.maxRangeClips = 2;
         return flier;
+    }
+
+    static void Prototype()
+    {
+        var bat = Body("bat", 0, 0, "Player", 0.5f, false);
+        bat.AddComponent<SpriteRenderer>();
+        var pulse = bat.AddComponent<BatBehaviour>();
+        pulse.velocity = 5;
+        pulse.limitTimer = 1;
+        pulse.posLeft = Anchor(bat, "Left", -1, 0);
+        pulse.posRight = Anchor(bat, "Right", 1, 0);
+        pulse.posUp = Anchor(bat, "Up", 0, 1);
+        pulse.posDown = Anchor(bat, "Down", 0, -1);
+        pulse.wavePrefab = PulseWave("Wave");
+        pulse.waveUpPrefab = PulseWave("WaveUp");
+        pulse.waveDownPrefab = PulseWave("WaveDown");
+        pulse.batScream = Engine.Template(Make("Scream", 0, 0));
+        pulse.batScream.AddComponent<SelfDestroy>();
+
+        var spawn = Make("EnemyController", 0, 0).AddComponent<SpawnEnemy>();
+        spawn.spawn1 = new Vector3(-8, 0);
+        spawn.spawn2 = new Vector3(8, 0);
+        spawn.enemy = Engine.Template(Body("Enemy", 0, 0, "Enemy", 0.5f, false));
+        spawn.enemy.AddComponent<EnemyBehaviour>().type = 1;
+        spawn.enemy.AddComponent<SpriteRenderer>();
+
+        Make("LocalPlayer", 0, 0).AddComponent<PlayerBehaviour>();
+    }
+
+    static GameObject Anchor(GameObject bat, string name, float x, float y)
+    {
+        var anchor = Make(name, 0, 0);
+        anchor.transform.parent = bat.transform;
+        anchor.transform.localPosition = new Vector3(x, y);
+        return anchor;
+    }
+
+    static GameObject PulseWave(string name)
+    {
+        var wave = Engine.Template(Body(name, 0, 0, "Wave", 0.5f, false));
+        wave.AddComponent<WaveBehaviour>().timeDeath = 0.5f;
+        return wave;
     }
 }

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.Networking;
 using UnityEngine.UI;
 using Xunit;
 
@@ -253,5 +254,53 @@ public class GameTests
         Assert.Equal(0, GameObject.Find("Player").transform.position.x);
         Host.Line("BackMenu");
         Assert.Equal("MenuScene", Engine.scene);
+    }
+
+    [Fact]
+    public void BatSendsFourWavesAndAScreamAtItsAnchorsOncePerLimitTimer()
+    {
+        string shown = Play("Prototype", "50 d", "50 uparrow", "space");
+        foreach (var part in new[] { "Wave(Clone) (4.00, 5.00", "Wave(Clone) (6.00, 5.00", "WaveUp(Clone) (5.00, 6.00", "WaveDown(Clone) (5.00, 4.00", "Scream(Clone) (5.00, 4.00" })
+            Assert.Contains(part, shown);
+
+        Host.Line("space");
+        Assert.Equal(2, All("Wave(Clone)").Count);
+        Host.Line("30");
+        Assert.Empty(All("Wave(Clone)"));
+        Assert.Single(All("Scream(Clone)"));
+        Host.Line("130");
+        Assert.Empty(All("Scream(Clone)"));
+    }
+
+    [Fact]
+    public void OneSideEnemyAtATimeAndTheNextComesWhenTheBatOrAWaveHitsIt()
+    {
+        Play("Prototype", "1");
+        var first = Assert.Single(All("Enemy(Clone)"));
+        int side = first.GetComponent<EnemyBehaviour>().side;
+        Assert.Equal(-8 * side, first.transform.position.x);
+        Host.Line("10");
+        Assert.Equal(-8 * side + side * 0.7f, first.transform.position.x, 3);
+
+        Host.Line("100");
+        var second = Assert.Single(All("Enemy(Clone)"));
+        Assert.NotSame(first, second);
+        while (System.Math.Abs(second.transform.position.x) > 3)
+            Host.Line("1");
+        Host.Line("space");
+        Host.Line("15");
+        Assert.NotSame(second, Assert.Single(All("Enemy(Clone)")));
+    }
+
+    [Fact]
+    public void ServerTurnsTheBatBlueAndThePlayerReportsNoChange()
+    {
+        Assert.Contains("bat (0.00, 0.00, 0.00) colour RGBA(0.000, 0.000, 1.000, 1.000)", Play("Prototype", "1"));
+        var player = GameObject.Find("LocalPlayer").GetComponent<PlayerBehaviour>();
+        Assert.False(player.OnSerialize(new NetworkWriter(), true));
+
+        Network.isServer = false;
+        Play("Prototype", "1");
+        Assert.Equal(Color.white, GameObject.Find("bat").GetComponent<SpriteRenderer>().color);
     }
 }
