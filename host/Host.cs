@@ -1,6 +1,7 @@
 // The host's part of the engine: builds the scenes, reads typed lines of keys and button presses,
 // runs the frames and prints what the scene shows.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using UnityEngine;
@@ -23,11 +24,12 @@ public static class Host
     {
         var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries).ToList();
         int frames = 1;
-        if (words.Count > 0 && int.TryParse(words[0], out frames))
+        if (words.Count > 0 && int.TryParse(words[0], out int count))
+        {
+            frames = count;
             words.RemoveAt(0);
-        else
-            frames = 1;
-        var keys = new System.Collections.Generic.List<KeyCode>();
+        }
+        var keys = new List<KeyCode>();
         foreach (var word in words)
             if (!char.IsDigit(word[0]) && Enum.TryParse(word, true, out KeyCode key))
                 keys.Add(key);

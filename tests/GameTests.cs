@@ -96,7 +96,7 @@ public class GameTests
         Play("MainGame");
         var seen = new List<GameObject>();
         GameObject first = null;
-        float firstDistance = 0;
+        float Away(GameObject o) => o.transform.position.x * o.transform.position.x + o.transform.position.y * o.transform.position.y;
         for (int i = 0; i < 6000 && PlayerHealthManager.Instance.currentLife > 0; i++)
         {
             Host.Line("1");
@@ -104,9 +104,9 @@ public class GameTests
             if (first == null && seen.Count > 0)
             {
                 first = seen[0];
-                firstDistance = first.transform.position.x * first.transform.position.x + first.transform.position.y * first.transform.position.y;
+                float away = Away(first);
                 Host.Line("20");
-                Assert.True(first.transform.position.x * first.transform.position.x + first.transform.position.y * first.transform.position.y < firstDistance);
+                Assert.True(Away(first) < away);
             }
         }
 
