@@ -49,12 +49,13 @@ public static class Host
     /// <summary>Calls the public method of that name on a script of the scene, as a Button's OnClick would.</summary>
     static void Press(string button)
     {
-        var script = Engine.objects.SelectMany(o => o.components).OfType<MonoBehaviour>()
-            .FirstOrDefault(s => s.GetType().GetMethod(button, Type.EmptyTypes) != null);
-        if (script == null)
+        var click = Engine.objects.SelectMany(o => o.components).OfType<MonoBehaviour>()
+            .Select(script => (script, method: script.GetType().GetMethod(button, Type.EmptyTypes)))
+            .FirstOrDefault(found => found.method != null);
+        if (click.method == null)
             Console.WriteLine("no key or button: " + button);
         else
-            script.GetType().GetMethod(button, Type.EmptyTypes).Invoke(script, null);
+            click.method.Invoke(click.script, null);
     }
 
     static string Show()

@@ -44,8 +44,7 @@ public static class Scenes
         var ring = sonar.AddComponent<SonarBehaviour>();
         ring._velSonar = 4;
         ring._LimitSize = 5;
-        var wave = Engine.Template(Body("Wave", 0, 0, "Wave", 2, true));
-        wave.AddComponent<WaveBehaviour>().timeDeath = 0.5f;
+        var wave = Wave("Wave", 2, true);
 
         var player = Body("Player", 0, 0, "Player", 0.5f, true);
         player.AddComponent<PlayerInstance>();
@@ -110,9 +109,9 @@ public static class Scenes
         pulse.posRight = Anchor(bat, "Right", 1, 0);
         pulse.posUp = Anchor(bat, "Up", 0, 1);
         pulse.posDown = Anchor(bat, "Down", 0, -1);
-        pulse.wavePrefab = PulseWave("Wave");
-        pulse.waveUpPrefab = PulseWave("WaveUp");
-        pulse.waveDownPrefab = PulseWave("WaveDown");
+        pulse.wavePrefab = Wave("Wave", 0.5f, false);
+        pulse.waveUpPrefab = Wave("WaveUp", 0.5f, false);
+        pulse.waveDownPrefab = Wave("WaveDown", 0.5f, false);
         pulse.batScream = Engine.Template(Make("Scream", 0, 0));
         pulse.batScream.AddComponent<SelfDestroy>();
 
@@ -134,9 +133,9 @@ public static class Scenes
         return anchor;
     }
 
-    static GameObject PulseWave(string name)
+    static GameObject Wave(string name, float radius, bool trigger)
     {
-        var wave = Engine.Template(Body(name, 0, 0, "Wave", 0.5f, false));
+        var wave = Engine.Template(Body(name, 0, 0, "Wave", radius, trigger));
         wave.AddComponent<WaveBehaviour>().timeDeath = 0.5f;
         return wave;
     }

@@ -123,12 +123,12 @@ namespace UnityEngine
         static void Contacts()
         {
             var now = new HashSet<(GameObject, GameObject)>();
-            var bodies = objects.Where(o => o.activeSelf && o.GetComponent<Collider2D>() != null).ToList();
+            var bodies = objects.Where(o => o.activeSelf).Select(o => o.GetComponent<Collider2D>()).Where(c => c != null).ToList();
             for (int i = 0; i < bodies.Count; i++)
                 for (int j = i + 1; j < bodies.Count; j++)
                 {
-                    GameObject a = bodies[i], b = bodies[j];
-                    Collider2D colliderA = a.GetComponent<Collider2D>(), colliderB = b.GetComponent<Collider2D>();
+                    Collider2D colliderA = bodies[i], colliderB = bodies[j];
+                    GameObject a = colliderA.gameObject, b = colliderB.gameObject;
                     bool trigger = colliderA.isTrigger || colliderB.isTrigger, was = touching.Contains((a, b));
                     Vector3 gap = a.transform.position - b.transform.position;
                     bool touches = Math.Sqrt(gap.x * gap.x + gap.y * gap.y) <= colliderA.reach + colliderB.reach;
