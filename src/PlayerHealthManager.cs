@@ -58,14 +58,14 @@ public class PlayerHealthManager : MonoBehaviour
         if (col.gameObject.CompareTag("Moth") && currentLife < initLife && currentLife > 0)
         {
             rand = Random.Range(1, 3);
-            currentLife += rand;
+            currentLife = Mathf.Min(currentLife + rand, initLife);
         }
 
         //Verifica se o que colidiu com o Jogador foi um morcego.
         if (col.gameObject.CompareTag("Bat") && currentLife >=0)
         {
             rand = Random.Range(1, 5);
-            currentLife -= rand;
+            currentLife = Mathf.Max(currentLife - rand, 0);
         }
     }
 }
