@@ -67,7 +67,9 @@ namespace UnityEngine
         public const float Rad2Deg = (float)(180 / Math.PI);
 
         public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
+
         public static int Min(int a, int b) => Math.Min(a, b);
+
         public static int Max(int a, int b) => Math.Max(a, b);
     }
 
