@@ -29,8 +29,7 @@ public class PlayerBehaviour : NetworkBehaviour {
 	/// </summary>
 	public override bool OnSerialize (NetworkWriter writer, bool forceAll)
 	{
-		bool dirty = false;
-		return dirty;
+		return false;
 	}
 
 	public override void OnDeserialize(NetworkReader reader, bool initialState)
