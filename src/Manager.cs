@@ -41,11 +41,11 @@ public class Manager : MonoBehaviour
 
         else
         {
-            float temp = PlayerPrefs.GetFloat("Score");
+            float bestScore = PlayerPrefs.GetFloat("Score");
 
             // After death this runs every frame, but it writes only when the time beats the stored
             // best.
-            if(temp <= 0 || temp < ScreenTimer)
+            if(bestScore <= 0 || bestScore < ScreenTimer)
             {
                 PlayerPrefs.SetFloat("Score", ScreenTimer);
             }

@@ -26,17 +26,17 @@ public class SpawnEnemy : MonoBehaviour {
 	{
 		if (count == 0) 
 		{
-			GameObject auxiliar;
+			GameObject spawned;
 			// With ints, Random.Range(0, 2) gives 0 or 1.
-			int aux = Random.Range (0, 2);
+			int spawnPoint = Random.Range (0, 2);
 
-			if (aux == 0) {
-				auxiliar = Instantiate (enemy, spawn1, Quaternion.identity);
-				auxiliar.GetComponent<EnemyBehaviour> ().side = 1;
+			if (spawnPoint == 0) {
+				spawned = Instantiate (enemy, spawn1, Quaternion.identity);
+				spawned.GetComponent<EnemyBehaviour> ().side = 1;
 			} 
 			else {
-				auxiliar = Instantiate (enemy, spawn2, Quaternion.identity);
-				auxiliar.GetComponent<EnemyBehaviour> ().side = -1;
+				spawned = Instantiate (enemy, spawn2, Quaternion.identity);
+				spawned.GetComponent<EnemyBehaviour> ().side = -1;
 			}
 
 			currentTime = 0;
